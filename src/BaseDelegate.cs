@@ -1,0 +1,4 @@
+/// <summary>
+/// 无参数的通用委托
+/// </summary>
+public delegate void BaseDelegate();
