@@ -32,10 +32,10 @@ public class Enemy : MonoBehaviour
 
 
     /// <summary>
-    /// Static and shared: one enemy hitting the player sends every enemy in states 1 and 2 back to
-    /// its start, and blinds them until one gets within 1 unit of its start.
+    /// Cleared when this enemy hits the player or leaves its range: it goes back to its start, and
+    /// is blind until it gets within 1 unit of it.
     /// </summary>
-    static bool flag = true; //判断是否在活动范围内或在基地
+    bool flag = true; //判断是否在活动范围内或在基地
     /// <summary>
     /// Static stay-frame counter shared by all enemies touching Home; every 50th frame deals 15
     /// damage.
@@ -57,7 +57,6 @@ public class Enemy : MonoBehaviour
     {
         startPositon = this.transform.position;
 
-        Vector3 center;
         if (activityCenter.Equals(Vector3.zero))
         {
             //活动中心设置为初始位置
@@ -74,9 +73,7 @@ public class Enemy : MonoBehaviour
     void Update()
     {
         JudgeView();
-        // Squared distance compared directly with activityRange: a range of 5 admits about 2.24
-        // units.
-        float fDistance = (this.transform.position - center).sqrMagnitude; //当前点和中心点的距离
+        float fDistance = (this.transform.position - center).magnitude; //当前点和中心点的距离
         //状态机切换
         switch (state)
         {
@@ -145,11 +142,10 @@ public class Enemy : MonoBehaviour
             Vector3 TargetAngle = this.transform.right;
 
             Vector3 m_Direction = Target.transform.position - this.transform.position;
-            float fDistance = (this.transform.position - Target.transform.position).sqrMagnitude; //两点之间的距离绝对值
+            float fDistance = (this.transform.position - Target.transform.position).magnitude; //两点之间的距离绝对值
             float angle = Vector3.Angle(TargetAngle, m_Direction);
 
             // The cone is centred on transform.right, so a ViewAngle of 60 allows 30° either side.
-            // PerceiveRadius is also compared with a squared distance.
             if (angle < ViewAngle * 0.5f && fDistance < PerceiveRadius)
             {
                 isInView = true;
@@ -188,7 +184,7 @@ public class Enemy : MonoBehaviour
     private void WarningMove()
     {
         center = startPositon;
-        float fDistance = (this.transform.position - center).sqrMagnitude;
+        float fDistance = (this.transform.position - center).magnitude;
         //不要超出活动范围
 
         if (fDistance > activityRange)
@@ -204,7 +200,7 @@ public class Enemy : MonoBehaviour
     private void RandomMove()
     {
         center = startPositon;
-        float fDistance = (this.transform.position - center).sqrMagnitude;
+        float fDistance = (this.transform.position - center).magnitude;
         Vector3 myAngle = this.transform.up;
         Vector3 Direction = center - this.transform.position;
         float angle = Vector3.Angle(myAngle, Direction);
@@ -251,7 +247,7 @@ public class Enemy : MonoBehaviour
     private void TrackingMove()
     {
         center = startPositon;
-        float fDistance = (this.transform.position - center).sqrMagnitude;
+        float fDistance = (this.transform.position - center).magnitude;
         if (Target != null && isInView)
         {
             Vector3 Direction = Target.transform.position - this.transform.position;

@@ -69,6 +69,13 @@ public class RoleTests
         float rising = Role.GetComponent<Rigidbody2D>().velocity.y;
         Keys("Space");
         Assert.True(Role.GetComponent<Rigidbody2D>().velocity.y < rising);
+
+        // Walked off the ground's end at x 60, it does not jump while falling.
+        Start();
+        Keys("J");
+        Place(59.5f);
+        Keys("RightArrow 20", "Space");
+        Assert.True(Role.GetComponent<Rigidbody2D>().velocity.y < 0);
     }
 
     [Fact]

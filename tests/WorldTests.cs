@@ -14,9 +14,9 @@ public class WorldTests
         Start();
         Keys("100");
         Assert.Equal(14f, X("Enemy0"), 1);
-        Keys("130");
+        Keys("402");
         float end = X("Enemy0");
-        Assert.Equal(13 + 2.24f, end, 1);
+        Assert.Equal(13 + 5f, end, 1);
         Keys("50");
         Assert.True(X("Enemy0") < end - 0.4f);
         Assert.Equal(180, GameObject.Find("Enemy0").transform.localEulerAngles.y);
@@ -26,21 +26,23 @@ public class WorldTests
     public void EnemyChasesASeenRoleHurtsItOnceAndGoesBack()
     {
         Start();
-        Place(27.5f);
+        Keys("J");
+        // Seen 5 away, inside its perception radius of 10.
+        Place(25);
         Keys("5");
         Assert.True(X("Enemy2") < 29.8f);
-        Keys("30");
-        // In the shell: 15 to the shell, and 50 once to the role.
+        Keys("35");
+        // Out of the shell: 15, and 50 once, to the role.
         Assert.Null(GameObject.Find("Enemy2").GetComponent<Collider2D>());
-        Assert.Equal(0.85f, Hud.imageHomeHPBar.fillAmount, 3);
-        float hurt = Hud.imageRoleHPBar.fillAmount;
-        Assert.True(hurt < 0.6f);
-        Keys("100");
-        Assert.True(Hud.imageRoleHPBar.fillAmount > hurt);
-        // Out of view, it goes back inside its range (a squared distance of 5) and waits.
+        Assert.InRange(Hud.imageRoleHPBar.fillAmount, 0.3f, 0.35f);
+        Assert.Equal(1f, Hud.imageHomeHPBar.fillAmount);
+        // After the hit it goes back to its start, though the other enemies have not hit.
+        Keys("8");
+        Assert.True(X("Enemy2") > 28.5f);
+        // Out of view, it waits near there.
         Place(0);
         Keys("100");
-        Assert.InRange(X("Enemy2"), 30 - 2.24f, 30);
+        Assert.InRange(X("Enemy2"), 28.5f, 30);
     }
 
     [Fact]

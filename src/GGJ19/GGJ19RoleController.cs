@@ -296,7 +296,7 @@ namespace GGJ19
             if (Input.GetKeyDown(KeyCode.Space))
             {
                 // Space in the shell is a jump that also drops the shell; it only fires while
-                // grounded, because isJump is set only by the ground probe.
+                // grounded, because isJump follows the ground probe.
                 if (isJump)
                 {
                     GameObject shellGo = GameObject.Instantiate(ResourcesMgr.GetInstance().LoadResource<GameObject>("Prefabs/TestPrefabs/Shell", true));
@@ -575,10 +575,14 @@ namespace GGJ19
         private void updatejumpstate()
         {
             Vector2 downcenter = GetComponent<Collider2D>().bounds.center - new Vector3(0, GetComponent<Collider2D>().bounds.size.y / 2 + 0.01f, 0);
-            // isJump is only ever set true here, never false; the jump code clears it.
+            // isJump follows the ground under the role; the jump code also clears it at once.
             if (Physics2D.OverlapBox(downcenter, new Vector2(GetComponent<Collider2D>().bounds.size.x, 0.05f), 0, 1 << 9))
             {
                 isJump = true;
+            }
+            else
+            {
+                isJump = false;
             }
         }
 
@@ -596,10 +600,11 @@ namespace GGJ19
             {
                 goHome = true;
             }
-            // The enemy costs 50 health once, because its collider is destroyed after the hit.
+            // The enemy deals 50 once through GetHurt (to the role out of the shell, to the shell in
+            // it), because its collider is destroyed after the hit.
             if (collision.gameObject.tag == "Enemy")
             {
-                roleCurrentHP -= 50f;
+                GetHurt(50f);
                 Destroy(collision);
                 Debug.Log("有碰撞");
             }
