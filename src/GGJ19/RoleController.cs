@@ -190,14 +190,14 @@ namespace GGJ19
                         roleAnimator.SetBool("WalkShell", true);
                         // Shell and bare bodies use different collider boxes, and their offsets
                         // are mirrored per facing (-4.4 versus 3.6) to follow the flipped sprite.
-                        boxCollider2D.offset = new Vector2(ShellBoxColliderOffSetA.x, ShellBoxColliderOffSetA.y);
-                        boxCollider2D.size = new Vector2(ShellBoxColliderSizeA.x, ShellBoxColliderSizeA.y);
+                        boxCollider2D.offset = ShellBoxColliderOffSetA;
+                        boxCollider2D.size = ShellBoxColliderSizeA;
                     }
                     else if (fsmHomeState.currentState == HomeState.OutHome)
                     {
                         roleAnimator.SetBool("Walk", true);
-                        boxCollider2D.offset = new Vector2(BoxColliderOffsetA.x, BoxColliderOffsetA.y);
-                        boxCollider2D.size = new Vector2(BoxColliderSizeA.x, BoxColliderSizeA.y);
+                        boxCollider2D.offset = BoxColliderOffsetA;
+                        boxCollider2D.size = BoxColliderSizeA;
                     }
                 }
                 // The sprite art faces left, so facing right needs flipX set to true.
@@ -212,14 +212,14 @@ namespace GGJ19
                     if (fsmHomeState.currentState == HomeState.Home)
                     {
                         roleAnimator.SetBool("WalkShell", true);
-                        boxCollider2D.offset = new Vector2(ShellBoxColliderOffSetB.x, ShellBoxColliderOffSetB.y);
-                        boxCollider2D.size = new Vector2(ShellBoxColliderSizeB.x, ShellBoxColliderSizeB.y);
+                        boxCollider2D.offset = ShellBoxColliderOffSetB;
+                        boxCollider2D.size = ShellBoxColliderSizeB;
                     }
                     else if (fsmHomeState.currentState == HomeState.OutHome)
                     {
                         roleAnimator.SetBool("Walk", true);
-                        boxCollider2D.offset = new Vector2(BoxColliderOffsetB.x, BoxColliderOffsetB.y);
-                        boxCollider2D.size = new Vector2(BoxColliderSizeB.x, BoxColliderSizeB.y);
+                        boxCollider2D.offset = BoxColliderOffsetB;
+                        boxCollider2D.size = BoxColliderSizeB;
                     }
                 }
                 spriteRenderer.flipX = false;
@@ -657,8 +657,8 @@ namespace GGJ19
             // Relive always restores the shelled state with full health at the slow speed.
             fsmHomeState.currentState = HomeState.Home;
 
-            homeCurrentHP = 100;
-            roleCurrentHP = 100;
+            homeCurrentHP = homeMaxHP;
+            roleCurrentHP = roleMaxHP;
             moveSpeed = MIN_SPEED;
 
             roleAnimator.SetBool("RemoveShell", false);
