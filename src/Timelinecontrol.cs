@@ -81,7 +81,7 @@ public class Timelinecontrol : MonoBehaviour
         this.GetComponent<SpriteRenderer>().sprite = pics[0];
         // The wait is a tiny fraction of a frame, so each step effectively runs once per frame.
         yield return new WaitForSeconds(0.001f * Time.deltaTime);
-        pd.time -= (playspeed * (double)Time.deltaTime);
+        pd.time -= playspeed * Time.deltaTime;
         pd.Evaluate();
         // The time is clamped back to exactly 0 so the final pose is evaluated before the switch
         // is marked reset.
@@ -105,7 +105,7 @@ public class Timelinecontrol : MonoBehaviour
         ended = false;
         this.GetComponent<SpriteRenderer>().sprite = pics[1];
         yield return new WaitForSeconds(0.001f * Time.deltaTime);
-        pd.time += (playspeed * (double)Time.deltaTime);
+        pd.time += playspeed * Time.deltaTime;
         pd.Evaluate();
         // Overshooting the duration is clamped so the last frame is shown exactly.
         if (pd.time > pd.duration)
