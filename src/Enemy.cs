@@ -35,7 +35,7 @@ public class Enemy : MonoBehaviour
     /// Cleared when this enemy hits the player or leaves its range: it goes back to its start, and
     /// is blind until it gets within 1 unit of it.
     /// </summary>
-    bool flag = true; //判断是否在活动范围内或在基地
+    bool canTrack = true; //判断是否在活动范围内或在基地
     /// <summary>
     /// Static stay-frame counter shared by all enemies touching Home; every 50th frame deals 15
     /// damage.
@@ -85,7 +85,7 @@ public class Enemy : MonoBehaviour
             case 1:
                 if (!isInView)
                 {
-                    if (flag && fDistance < activityRange)
+                    if (canTrack && fDistance < activityRange)
                     {
                         RandomMove();
                     }
@@ -103,7 +103,7 @@ public class Enemy : MonoBehaviour
             case 2:
                 if (!isInView)
                 {
-                    if (flag && fDistance < activityRange)
+                    if (canTrack && fDistance < activityRange)
                     {
                         NotMove();
                     }
@@ -135,15 +135,15 @@ public class Enemy : MonoBehaviour
                 break;
             }
         }
-        // While flag is false the enemy cannot see, so it keeps returning instead of chasing.
-        if (Target != null && flag)
+        // While canTrack is false the enemy cannot see, so it keeps returning instead of chasing.
+        if (Target != null && canTrack)
         {
             //视线
-            Vector3 TargetAngle = this.transform.right;
+            Vector3 viewDirection = this.transform.right;
 
-            Vector3 m_Direction = Target.transform.position - this.transform.position;
+            Vector3 targetDirection = Target.transform.position - this.transform.position;
             float fDistance = (this.transform.position - Target.transform.position).magnitude; //两点之间的距离绝对值
-            float angle = Vector3.Angle(TargetAngle, m_Direction);
+            float angle = Vector3.Angle(viewDirection, targetDirection);
 
             // The cone is centred on transform.right, so a ViewAngle of 60 allows 30° either side.
             if (angle < ViewAngle * 0.5f && fDistance < PerceiveRadius)
@@ -165,9 +165,9 @@ public class Enemy : MonoBehaviour
     //待机运动
     private void NotMove()
     {
-        Vector3 myAngle = this.transform.up;
+        Vector3 myUp = this.transform.up;
         Vector3 DownDire = Vector3.down;
-        float angle = Vector3.Angle(myAngle, DownDire);
+        float angle = Vector3.Angle(myUp, DownDire);
 
         // Whenever up is less than 170° from down, the sway reverses and jumps back ten steps.
         if (angle < 170)
@@ -201,17 +201,17 @@ public class Enemy : MonoBehaviour
     {
         center = startPositon;
         float fDistance = (this.transform.position - center).magnitude;
-        Vector3 myAngle = this.transform.up;
+        Vector3 myUp = this.transform.up;
         Vector3 Direction = center - this.transform.position;
-        float angle = Vector3.Angle(myAngle, Direction);
+        float angle = Vector3.Angle(myUp, Direction);
 
         //上下摆动行为
-        if (Vector3.Angle(myAngle, Vector3.down) > 90)
+        if (Vector3.Angle(myUp, Vector3.down) > 90)
         {
             this.transform.eulerAngles += new Vector3(180, 0, 0);
             this.transform.position += Vector3.up * speed;
         }
-        if (Vector3.Angle(myAngle, Vector3.down) > 60)
+        if (Vector3.Angle(myUp, Vector3.down) > 60)
         {
             addangle *= -1;
             this.transform.localEulerAngles += new Vector3(0, 0, addangle * 10);
@@ -229,13 +229,13 @@ public class Enemy : MonoBehaviour
         //到活动区不远
         else if (fDistance < activityRange / 2)
         {
-            this.transform.position += myAngle * speed * (180 - angle) / 60;
+            this.transform.position += myUp * speed * (180 - angle) / 60;
         }
         //距离起始点太远
         else if (fDistance > activityRange)
         {
             // Outside the range, states 1 and 2 switch to returnStart on the next frame.
-            flag = false;
+            canTrack = false;
         }
 
         if (startPositon.y < this.transform.position.y)
@@ -258,7 +258,7 @@ public class Enemy : MonoBehaviour
 
             if (fDistance > activityRange)
             {
-                flag = false;
+                canTrack = false;
             }
 
         }
@@ -271,12 +271,12 @@ public class Enemy : MonoBehaviour
             // SendMessage requires a receiver by default, so the Role needs a GetHurt method or
             // Unity logs an error.
             collision.gameObject.SendMessage("GetHurt", 15);
-            flag = false;
+            canTrack = false;
         }
         if (collision.gameObject.tag == "Home")
         {
             collision.gameObject.SendMessage("HomeGetHurt", 15);
-            flag = false;
+            canTrack = false;
         }
     }
     void OnTriggerStay2D(Collider2D collision)
@@ -290,7 +290,7 @@ public class Enemy : MonoBehaviour
                 collision.gameObject.SendMessage("HomeGetHurt", 15);
                 count = 0;
             }
-            flag = false;
+            canTrack = false;
         }
     }
     //返回出生点
@@ -301,8 +301,8 @@ public class Enemy : MonoBehaviour
 
         Vector3 Direction = center - this.transform.position;
 
-        // Each frame covers 10% of the remaining gap; flag returns to true only once the squared
-        // distance drops below 1.
+        // Each frame covers 10% of the remaining gap; canTrack returns to true only once the
+        // squared distance drops below 1.
         this.transform.position += Direction * GoBackSpeed;
 
 
@@ -311,7 +311,7 @@ public class Enemy : MonoBehaviour
         isInView = false;
         if (fDistance < 1)
         {
-            flag = true;
+            canTrack = true;
         }
     }
 
