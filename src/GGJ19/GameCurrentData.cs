@@ -7,7 +7,7 @@ namespace GGJ19
     {
         private static readonly object Lock = new object();
 
-        private static GameCurrentData _init = null;
+        private static GameCurrentData _instance = null;
 
         //The class constructor
         protected GameCurrentData()
@@ -18,17 +18,17 @@ namespace GGJ19
         public static GameCurrentData Instance()
         {
             //Multithread safety
-            if (_init == null)
+            if (_instance == null)
             {
                 lock (Lock)
                 {
-                    if (_init == null)
+                    if (_instance == null)
                     {
-                        _init = new GameCurrentData();
+                        _instance = new GameCurrentData();
                     }
                 }
             }
-            return _init;
+            return _instance;
         }
 
         //记录不同基地的当前血量，切换基地时应用
